@@ -1,0 +1,73 @@
+using System;
+using System.Text;
+using System.Windows.Forms;
+using System.IO;
+
+namespace picl
+{
+	public class PiclInput
+	{
+		protected TextReader _input;
+		public PiclInput()
+		{
+			_input = null;
+		}
+		public PiclInput(TextReader input)
+		{
+			_input = input;
+		}
+		~PiclInput()
+		{
+			//ファイナライザ
+			if(_input != null)
+			{
+				_input.Dispose();
+			}
+		}
+		public virtual void Exec()
+		{
+			string str = GetInput();
+
+			// Each read line ends with Environment.NewLine, so cutting at the last one drops only
+			// the final newline: "a\r\nb\r\n" becomes "a\r\nb".
+			Clipboard.SetText(str.Substring(0,str.LastIndexOf(Environment.NewLine)));
+		}
+		protected virtual string GetInput()
+		{
+			/*
+			 * 入力を取得する
+			 */
+			StringBuilder sb = new StringBuilder(1048576);
+			string tmp = "";
+			// Reads to the end of input, rewriting every line break as Environment.NewLine.
+			while((tmp = _input.ReadLine()) != null)
+			{
+				sb.AppendLine(tmp);
+			}
+			
+			return sb.ToString();
+		}
+	}
+	internal class PiclAppendInput : PiclInput
+	{
+		public PiclAppendInput() : base()
+		{
+		}
+		public PiclAppendInput(TextReader input) : base(input)
+		{
+		}
+		~PiclAppendInput()
+		{
+		}
+		public override void Exec()
+		{
+			string str = "";
+			if(Clipboard.ContainsText())
+				str = Clipboard.GetText()+Environment.NewLine;
+
+			str += GetInput();
+
+			Clipboard.SetText(str.Substring(0,str.LastIndexOf(Environment.NewLine)));
+		}
+	}
+}
