@@ -29,8 +29,12 @@ namespace picl
 			string str = GetInput();
 
 			// Each read line ends with Environment.NewLine, so cutting at the last one drops only
-			// the final newline: "a\r\nb\r\n" becomes "a\r\nb".
-			Clipboard.SetText(str.Substring(0,str.LastIndexOf(Environment.NewLine)));
+			// the final newline: "a\r\nb\r\n" becomes "a\r\nb". Empty text clears the clipboard.
+			str = str.Substring(0,Math.Max(0,str.LastIndexOf(Environment.NewLine)));
+			if(str.Length > 0)
+				Clipboard.SetText(str);
+			else
+				Clipboard.Clear();
 		}
 		protected virtual string GetInput()
 		{
@@ -67,7 +71,9 @@ namespace picl
 
 			str += GetInput();
 
-			Clipboard.SetText(str.Substring(0,str.LastIndexOf(Environment.NewLine)));
+			str = str.Substring(0,Math.Max(0,str.LastIndexOf(Environment.NewLine)));
+			if(str.Length > 0)
+				Clipboard.SetText(str);
 		}
 	}
 }

@@ -16,12 +16,25 @@ namespace picl.Tests
 		private string _output;
 		private string _unread;
 
-		// Runs picl through its own entry point; under Mono on X11 the clipboard stays in this process.
+		// A standard input that fails when it is read.
+		private class BrokenReader : TextReader
+		{
+			public override string ReadLine()
+			{
+				throw new IOException("read failed");
+			}
+		}
+
 		private int Run(string input, params string[] args)
+		{
+			return Run(new StringReader(input), args);
+		}
+
+		// Runs picl through its own entry point; under Mono on X11 the clipboard stays in this process.
+		private int Run(TextReader reader, params string[] args)
 		{
 			TextReader oldIn = Console.In;
 			TextWriter oldOut = Console.Out;
-			StringReader reader = new StringReader(input);
 			StringWriter writer = new StringWriter();
 			Console.SetIn(reader);
 			Console.SetOut(writer);
@@ -44,6 +57,14 @@ namespace picl.Tests
 			Assert.Equal(0, Run("a\nb\n"));
 			Assert.Equal("", _output);
 			Assert.Equal("a" + NL + "b", Clipboard.GetText());
+
+			// Empty input, or one blank line, leaves the clipboard empty.
+			foreach(string input in new string[] {"", "\n"})
+			{
+				Assert.Equal(0, Run(input));
+				Assert.False(Clipboard.ContainsText());
+				Clipboard.SetText("old");
+			}
 		}
 
 		[Fact]
@@ -105,11 +126,10 @@ namespace picl.Tests
 		}
 
 		[Fact]
-		public void EmptyInputReportsTheError()
+		public void ReadErrorIsReported()
 		{
-			Assert.Equal(1, Run(""));
-			Assert.StartsWith("(mscorlib)(System.ArgumentOutOfRangeException) ", _output);
-			Assert.EndsWith(NL + "0" + NL, _output);
+			Assert.Equal(1, Run(new BrokenReader(), "-o"));
+			Assert.Equal("(tests)(System.IO.IOException) read failed" + NL + "1" + NL, _output);
 		}
 
 		[Fact]
