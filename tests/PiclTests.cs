@@ -61,9 +61,9 @@ namespace picl.Tests
 			// Empty input, or one blank line, leaves the clipboard empty.
 			foreach(string input in new string[] {"", "\n"})
 			{
+				Clipboard.SetText("old");
 				Assert.Equal(0, Run(input));
 				Assert.False(Clipboard.ContainsText());
-				Clipboard.SetText("old");
 			}
 		}
 
